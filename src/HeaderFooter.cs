@@ -5,6 +5,14 @@ using SingleSceneTemplate;
 
 public class HeaderFooter : MonoBehaviour
 {
+    /// <summary>
+    /// Screen numbers as GameManager.ShowScreen reads them from SessionManager.screenNo.
+    /// </summary>
+    public enum ScreenEnum
+    {
+        MainMenu, Levels, Store, AboutUs
+    }
+
     public Text coinsText;
     public Text xpText;
 

@@ -188,7 +188,7 @@ public class PELDERIXAdSdkHelper : MonoBehaviour, IGSSInAppPurchases {
         else if (index == 1 && !once)
         {
             once = true;
-            UnityEngine.Object.FindObjectOfType<SingleSceneTemplate.GamePlayManager>().WatchVideoToSkipLevel();
+            UnityEngine.Object.FindObjectOfType<GamePlayManager>().WatchVideoToSkipLevel();
             StartCoroutine(EnableOnce());
             ConsoliPELDERIXUtills.logScreen("Watch Video On Skip Clicked On Level number "+SessionManager.currentLevelNumber);
         }
