@@ -10,7 +10,9 @@ using static Build;
 /// </summary>
 public static class GamePlayScene
 {
-    public const int CharacterLayer = 13;
+    /// <summary>Enemies stand on the layer the bullet-time shot looks for; civilians and police on another.</summary>
+    public const int EnemyLayer = 13;
+    public const int CivilianLayer = 12;
 
     public static void Build()
     {
@@ -58,8 +60,9 @@ public static class GamePlayScene
         gpm._nightSkyBox = new Material { name = "Night Sky" };
 
         Transform world = Make("World").transform;
+        Transform prefabs = Make("Prefabs", null, false).transform;
         gpm._playerTransforms = Each(SessionManager.totalLevels, i => Spot("Player Spot " + (i + 1), new Vector3(0f, 10f, 0f), world));
-        gpm._levelsArr = Each(SessionManager.totalLevels, i => Level(i, world, gpm));
+        gpm._levelsArr = Each(SessionManager.totalLevels, i => Level(i, world, gpm, prefabs));
     }
 
     static LevelCompleteFail LevelEnd(string name, Transform canvas, bool complete)
@@ -105,17 +108,25 @@ public static class GamePlayScene
         });
     }
 
-    /// <summary>Level i: its target's enemies, one civilian and one police officer.</summary>
-    static GameObject Level(int index, Transform world, GamePlayManager gpm)
+    /// <summary>Level i: its target's enemies, one civilian, one police officer and its own mechanism.</summary>
+    static GameObject Level(int index, Transform world, GamePlayManager gpm, Transform prefabs)
     {
         LevelScript level = Add<LevelScript>("Level " + (index + 1), world, false);
         level.isDay = index % 2 == 0;
         level._characters = new System.Collections.Generic.List<GameObject>();
         level._sMs = new System.Collections.Generic.List<splineMove>();
-        for (int k = 0; k < EconomyManager._killCountArr[index]; k++)
-            Character("Enemy " + (k + 1), level, CharacterTypeEnum.ENEMY, new Vector3(-10f + 5f * k, 0f, 60f), gpm);
+        bool shooting = System.Array.IndexOf(LevelMechanisms.ShootingLevels, index) >= 0;
+        for (int k = 0; k < LevelMechanisms.PlainEnemies(index); k++)
+        {
+            Vector3 at = new Vector3(-10f + 5f * k, 0f, 60f);
+            if (shooting)
+                LevelMechanisms.Shooter("Enemy " + (k + 1), level, at);
+            else
+                Character("Enemy " + (k + 1), level, CharacterTypeEnum.ENEMY, at, gpm);
+        }
         Character("Civilian", level, CharacterTypeEnum.CIVILIANMALE, new Vector3(10f, 0f, 55f), gpm);
         Character("Police", level, CharacterTypeEnum.POLICE, new Vector3(15f, 0f, 65f), gpm);
+        LevelMechanisms.Add(index, level, gpm, prefabs);
         return level.gameObject;
     }
 
@@ -127,7 +138,7 @@ public static class GamePlayScene
     {
         GameObject go = Make(name, level.transform);
         go.transform.position = at;
-        go.layer = CharacterLayer;
+        go.layer = type == CharacterTypeEnum.ENEMY ? EnemyLayer : CivilianLayer;
         go.AddComponent<Animation>();
         go.AddComponent<CapsuleCollider>();
         splineMove path = go.AddComponent<splineMove>();
@@ -147,7 +158,7 @@ public static class GamePlayScene
         GameObject head = Make("Head", go.transform);
         head.transform.localPosition = new Vector3(0f, 1.7f, 0f);
         head.tag = "Head";
-        head.layer = CharacterLayer;
+        head.layer = go.layer;
         head.AddComponent<CapsuleCollider>();
         damage.OnDie = new S3DCharacterDamage.OnDieEvent();
         damage.OnDie.AddListener(character.S3DCharacterDamage_onDie);

@@ -398,6 +398,14 @@ namespace UnityEngine
             return children[index];
         }
 
+        public Transform Find(string name)
+        {
+            foreach (Transform child in children)
+                if (child.name == name)
+                    return child;
+            return null;
+        }
+
         public IEnumerator GetEnumerator()
         {
             return children.ToArray().GetEnumerator();
