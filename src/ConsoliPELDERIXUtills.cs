@@ -9,7 +9,7 @@ public class ConsoliPELDERIXUtills
 
     public static void showExitAd()
     {
-
+        ConsoliAds.Instance.ShowInterstitial(0);
     }
     public static void removeAds()
     {
@@ -23,14 +23,15 @@ public class ConsoliPELDERIXUtills
     public static bool areAdsRemoved()
     {
 
-        return true;
+        return PlayerPrefs.GetInt("RemoveAds", 0) == 1;
     }
     public static void showAd(int index)
     {
+        ConsoliAds.Instance.ShowInterstitial(index);
     }
     public static void showBanner()
     {
-
+        ConsoliAds.Instance.ShowBanner();
     }
     public static void hideBanner()
     {
@@ -43,7 +44,7 @@ public class ConsoliPELDERIXUtills
     }
     public static void showRewardedVideo()
     {
-
+        ConsoliAds.Instance.ShowRewardedVideo();
     }
     public static void openRateApp()
     {

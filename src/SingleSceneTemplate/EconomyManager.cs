@@ -65,7 +65,28 @@ public class EconomyManager{
 
 
 
+	/// <summary>
+	/// Store price of each gun by its upgrade index (0 and 1); the first gun is always owned, so it
+	/// costs nothing.
+	/// </summary>
+	static int[,] _weaponPricesArr = { { 0, 0 }, { 1000, 1500 }, { 2000, 3000 }, { 3000, 4500 } };
+
+	static EconomyManager(){
+		loadWeaponEconomyModels();
+	}
+
 	static void loadWeaponEconomyModels(){
+		_weaponsEconomyModels = new Weapon[_weaponPricesArr.GetLength(0)];
+		for(int i = 0; i < _weaponsEconomyModels.Length; i++)
+		{
+			_weaponsEconomyModels[i] = new Weapon();
+			_weaponsEconomyModels[i].weaponAtributes = new WeaponAttribute[_weaponPricesArr.GetLength(1)];
+			for(int j = 0; j < _weaponsEconomyModels[i].weaponAtributes.Length; j++)
+			{
+				_weaponsEconomyModels[i].weaponAtributes[j] = new WeaponAttribute();
+				_weaponsEconomyModels[i].weaponAtributes[j].PRICE = _weaponPricesArr[i, j];
+			}
+		}
 	}
 
 	

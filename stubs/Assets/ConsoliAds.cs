@@ -37,15 +37,15 @@ public class ConsoliAds
             Debug.Log("ConsoliAds shows interstitial " + sceneIndex);
     }
 
-    public void ShowBanner(int sceneIndex)
+    public void ShowBanner()
     {
         if (!adsHidden)
-            Debug.Log("ConsoliAds shows banner " + sceneIndex);
+            Debug.Log("ConsoliAds shows the banner");
     }
 
-    public void ShowRewardedVideo(int sceneIndex)
+    public void ShowRewardedVideo()
     {
-        Debug.Log("ConsoliAds shows rewarded video " + sceneIndex);
+        Debug.Log("ConsoliAds shows a rewarded video");
         if (onRewardedVideoAdShownEvent != null)
             onRewardedVideoAdShownEvent();
     }
