@@ -90,21 +90,24 @@ public static class LevelMechanisms
         level._characters.Add(go);
     }
 
-    /// <summary>The buyer (Enemy 1, the target) walks to the courier; at his path's end the courier hands him the case.</summary>
+    /// <summary>
+    /// The buyer (Enemy 1, the target) waits with no case; the courier walks up to him, and at his path's
+    /// end hands him the case.
+    /// </summary>
     static void Briefcase(LevelScript level, GamePlayManager gpm)
     {
         CharacterBehaviour buyer = level.transform.Find("Enemy 1").GetComponent<CharacterBehaviour>();
+        buyer.startAnimState = CharacterAnimEnum.Suitcase_idle;
         CharacterBehaviour courier = GamePlayScene.Character("Courier", level, CharacterTypeEnum.ENEMY, new Vector3(-30f, 0f, 60f), gpm);
         BreifcaseExchange buyerCase = buyer.gameObject.AddComponent<BreifcaseExchange>();
         buyerCase.targetGuy = true;
         buyerCase.briefCase = Make("Briefcase", buyer.transform, false);
         BreifcaseExchange courierCase = courier.gameObject.AddComponent<BreifcaseExchange>();
         courierCase.briefCase = Make("Briefcase", courier.transform);
-        splineMove buyerPath = buyer.GetComponent<splineMove>();
-        buyerPath.waypoints[1].position = courier.transform.position + new Vector3(1f, 0f, 0f);
-        buyerPath.endOfPath = new UnityEngine.Events.UnityEvent();
-        buyerPath.endOfPath.AddPersistentListener<GameObject>(courierCase.BriefCaseExchangeWith, buyer.gameObject);
-        courier.GetComponent<splineMove>().waypoints[1].position = courier.transform.position + new Vector3(0f, 0f, 80f);
+        splineMove courierPath = courier.GetComponent<splineMove>();
+        courierPath.waypoints[1].position = buyer.transform.position - new Vector3(1f, 0f, 0f);
+        courierPath.endOfPath = new UnityEngine.Events.UnityEvent();
+        courierPath.endOfPath.AddPersistentListener<GameObject>(courierCase.BriefCaseExchangeWith, buyer.gameObject);
     }
 
     /// <summary>Enemy 1 sits in the car: its driver, or (hidden) the passenger it lets out at the end.</summary>
