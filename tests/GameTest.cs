@@ -49,10 +49,14 @@ public abstract class GameTest : IDisposable
         Engine.RunFrames(2);
     }
 
-    /// <summary>Loads the gameplay scene in the given level, optionally with its objective started.</summary>
+    /// <summary>
+    /// Loads the gameplay scene in the given level, as the level-end and pause buttons do, optionally with
+    /// its objective started.
+    /// </summary>
     protected static GamePlayManager Level(int index, bool start = true)
     {
         SessionManager.currentLevelNumber = index;
+        SessionManager.LEVEL_END = false;
         Load(Constants.SceneNameEnum.GamePlayScene);
         if (start)
             Click("Start");

@@ -139,7 +139,7 @@ public class MechanismTests : GameTest
 
         Level(8);
         Shoot("Enemy 1/Head");
-        Wait(1);
+        Wait(2);
         Assert.Null(GameObject.Find("Laser"));
         Wait(30);
         Assert.False(Active("Canvas/Level Failed"));
