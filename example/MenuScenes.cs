@@ -241,6 +241,7 @@ public static class MenuScenes
             Button("Gun " + (i + 1), t, () => store.JumpOnRequiredGun(gun));
         }
         store._buyButton = Button("Buy", t, store.BuyClicked, active: false).gameObject;
+        Button("Buy Now", store._buyButton.transform, store.purchaseButtonAction);
         store._equipButton = Button("Equip", t, store.EquipButtonAction, active: false).gameObject;
         store._equippedButton = Button("Equipped", t, (UnityEngine.Events.UnityAction)null, active: false).gameObject;
         store._costImage = Make("Cost", t, false);
