@@ -45,8 +45,9 @@ public static class LevelMechanisms
                 tire.gang = gang;
                 break;
             case 7:
-                ChopperWingsRotator rotor = Add<ChopperWingsRotator>("Rotor", Make("Helicopter", level.transform).transform);
-                rotor.maxSpeed = 720f;
+                GameObject helicopter = Make("Helicopter", level.transform);
+                helicopter.AddComponent<PlayAmbiance>();
+                Add<ChopperWingsRotator>("Rotor", helicopter.transform).maxSpeed = 720f;
                 break;
             case 8:
                 Sniper(level, gpm);

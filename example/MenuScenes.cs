@@ -224,7 +224,13 @@ public static class MenuScenes
         helper.weaponSelectionHandler = store;
         Transform t = store.transform;
         store.gunsCost = new[] { 0, 1000, 2000, 3000 };
-        store._weaponsArray = Each(4, i => Make("Gun Model " + (i + 1), t, false));
+        store._weaponsArray = Each(4, i =>
+        {
+            Rotate turntable = Add<Rotate>("Gun Model " + (i + 1), t, false);
+            turntable.rot = Vector3.up;
+            turntable.speed = 30f;
+            return turntable.gameObject;
+        });
         store._highlightedArr = Each(4, i => Make("Gun Highlight " + (i + 1), t, false));
         store._weaponInfo = Each(4, i =>
         {
