@@ -63,6 +63,19 @@ public abstract class GameTest : IDisposable
         return UnityEngine.Object.FindObjectOfType<GamePlayManager>();
     }
 
+    /// <summary>Opens the store from the level selection, as a player with too weak a gun does.</summary>
+    protected static void OpenStore(int coins)
+    {
+        PlayerPrefs.SetInt(Constants.coins, coins);
+        Load(Constants.SceneNameEnum.GameScene);
+        Click("Levels");
+        Click("Chapter 1");
+        Click("Level 1");
+        SessionManager.currentSelectedGunIndex = 0;
+        Click("Play");
+        Click("Open Store");
+    }
+
     protected static void Click(string name)
     {
         Assert.True(Host.Click(name), "no active button " + name);

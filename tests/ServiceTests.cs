@@ -150,14 +150,7 @@ public class ServiceTests : GameTest
     [Fact]
     public void TheStoreBuysAtTheModelPriceOfTheGunsUpgrade()
     {
-        PlayerPrefs.SetInt(Constants.coins, 1600);
-        Load(Constants.SceneNameEnum.GameScene);
-        Click("Levels");
-        Click("Chapter 1");
-        Click("Level 1");
-        SessionManager.currentSelectedGunIndex = 0;
-        Click("Play");
-        Click("Open Store");
+        OpenStore(1600);
         Click("Gun 3");
         Click("Buy Now");
         Assert.Equal(1600, PlayerPrefs.GetInt(Constants.coins));

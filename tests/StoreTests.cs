@@ -4,18 +4,6 @@ using Xunit;
 
 public class StoreTests : GameTest
 {
-    void OpenStore(int coins)
-    {
-        PlayerPrefs.SetInt(Constants.coins, coins);
-        Load(Constants.SceneNameEnum.GameScene);
-        Click("Levels");
-        Click("Chapter 1");
-        Click("Level 1");
-        SessionManager.currentSelectedGunIndex = 0;
-        Click("Play");
-        Click("Open Store");
-    }
-
     [Fact]
     public void BrowsingShowsEachGunWithItsState()
     {

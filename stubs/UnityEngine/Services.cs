@@ -91,11 +91,6 @@ namespace UnityEngine
             Values[key] = value;
         }
 
-        public static bool HasKey(string key)
-        {
-            return Values.ContainsKey(key);
-        }
-
         public static void DeleteAll()
         {
             Values.Clear();
@@ -116,8 +111,7 @@ namespace UnityEngine
 
     public enum RuntimePlatform
     {
-        LinuxPlayer,
-        Android
+        LinuxPlayer
     }
 
     public static class Application
@@ -160,7 +154,6 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         public bool allowSceneActivation = true;
-        public bool isDone { get; internal set; }
     }
 }
 
@@ -202,7 +195,6 @@ namespace UnityEngine.SceneManagement
                 return;
             string sceneName = pendingScene;
             pendingScene = null;
-            pendingLoad.isDone = true;
             Engine.UnloadScene();
             building = true;
             List<GameObject> loaded = new List<GameObject>();
