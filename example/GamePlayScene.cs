@@ -68,12 +68,16 @@ public static class GamePlayScene
     static LevelCompleteFail LevelEnd(string name, Transform canvas, bool complete)
     {
         LevelCompleteFail screen = Add<LevelCompleteFail>(name, canvas, false);
-        screen.txt_xp = Text("XP", screen.transform);
-        screen.txt_coins = Text("Coins", screen.transform);
-        if (!complete)
-            screen.txt_failHint = Text("Hint", screen.transform);
-        else
+        if (complete)
+        {
+            screen.txt_xp = Text("XP", screen.transform);
+            screen.txt_coins = Text("Coins", screen.transform);
             Button("Next", screen.transform, screen.LevelCompleteFail_ButtonAction, Constants.TAG_BTN_LVLEND_NEXT);
+        }
+        else
+        {
+            screen.txt_failHint = Text("Hint", screen.transform);
+        }
         Button("Retry", screen.transform, screen.LevelCompleteFail_ButtonAction, Constants.TAG_BTN_LVLEND_RETRY);
         Button("Home", screen.transform, screen.LevelCompleteFail_ButtonAction, Constants.TAG_BTN_LVLEND_HOME);
         return screen;

@@ -117,7 +117,7 @@ namespace UnityEngine
             get
             {
                 foreach (Camera c in FindObjectsOfType<Camera>())
-                    if (c.CompareTag("MainCamera"))
+                    if (c.enabled && c.CompareTag("MainCamera"))
                         return c;
                 return null;
             }

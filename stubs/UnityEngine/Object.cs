@@ -84,7 +84,7 @@ namespace UnityEngine
                 if (go is T t)
                     found.Add(t);
                 foreach (Component c in go.components.ToArray())
-                    if (c is T tc && !(c is Behaviour b && !b.enabled))
+                    if (c is T tc)
                         found.Add(tc);
             }
             return found.ToArray();
