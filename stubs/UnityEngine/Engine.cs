@@ -137,7 +137,7 @@ namespace UnityEngine
                 b.awoken = true;
                 Call(b, "Awake", null);
             }
-            bool live = active && b.enabled && go.activeInHierarchy;
+            bool live = active && b.enabled;
             if (live == b.live)
                 return;
             b.live = live;
@@ -288,9 +288,7 @@ namespace UnityEngine
                 return false;
             try
             {
-                object result = m.Invoke(target, args);
-                if (result is IEnumerator routine && target is MonoBehaviour mb && name == "Start")
-                    StartCoroutine(mb, routine, null);
+                m.Invoke(target, args);
             }
             catch (TargetInvocationException e)
             {

@@ -55,10 +55,8 @@ namespace UnityEngine
             string key = Uri.UnescapeDataString(parts[1]);
             if (parts[0] == "int")
                 values[key] = int.Parse(value);
-            else if (parts[0] == "float")
-                values[key] = float.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
             else
-                values[key] = value;
+                values[key] = float.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
         }
 
         public static int GetInt(string key, int defaultValue = 0)
@@ -71,22 +69,12 @@ namespace UnityEngine
             return Values.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
         }
 
-        public static string GetString(string key, string defaultValue = "")
-        {
-            return Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
-        }
-
         public static void SetInt(string key, int value)
         {
             Values[key] = value;
         }
 
         public static void SetFloat(string key, float value)
-        {
-            Values[key] = value;
-        }
-
-        public static void SetString(string key, string value)
         {
             Values[key] = value;
         }
@@ -101,7 +89,7 @@ namespace UnityEngine
             List<string> lines = new List<string>();
             foreach (KeyValuePair<string, object> pair in Values)
             {
-                string type = pair.Value is int ? "int" : pair.Value is float ? "float" : "string";
+                string type = pair.Value is int ? "int" : "float";
                 string value = pair.Value is float f ? f.ToString("R", System.Globalization.CultureInfo.InvariantCulture) : pair.Value.ToString();
                 lines.Add(type + "\t" + Uri.EscapeDataString(pair.Key) + "\t" + Uri.EscapeDataString(value));
             }
