@@ -64,6 +64,17 @@ public static class Build
         return Add<Animation>(name, parent, active);
     }
 
+    /// <summary>Gives the object a clip that plays when it is enabled and sends it each event's message at its time.</summary>
+    public static GameObject Clip(GameObject go, params (string message, float time)[] events)
+    {
+        go.AddComponent<Animation>().clip = new AnimationClip
+        {
+            name = go.name,
+            events = Array.ConvertAll(events, e => new AnimationEvent { functionName = e.message, time = e.time })
+        };
+        return go;
+    }
+
     public static Transform Spot(string name, Vector3 position, Transform parent = null)
     {
         Transform t = Make(name, parent).transform;

@@ -39,6 +39,7 @@ public static class GamePlayScene
 
         ObjectiveScreen objective = Add<ObjectiveScreen>("Objective", canvas, false);
         gpm._objectiveScript = objective;
+        Clip(objective.gameObject, ("PlayLevelSound", 0f)).AddComponent<PlaySound>();
         objective.objectiveText = Text("Objective Text", objective.transform);
         objective.coinsText = Text("Coins", objective.transform);
         objective.xpText = Text("XP", objective.transform);
@@ -70,6 +71,7 @@ public static class GamePlayScene
         LevelCompleteFail screen = Add<LevelCompleteFail>(name, canvas, false);
         if (complete)
         {
+            Clip(screen.gameObject, ("PlayScratchSound", 0f), ("StopScratchSound", 1f)).AddComponent<ScratchHandler>();
             screen.txt_xp = Text("XP", screen.transform);
             screen.txt_coins = Text("Coins", screen.transform);
             Button("Next", screen.transform, screen.LevelCompleteFail_ButtonAction, Constants.TAG_BTN_LVLEND_NEXT);

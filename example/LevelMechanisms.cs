@@ -45,7 +45,7 @@ public static class LevelMechanisms
                 tire.gang = gang;
                 break;
             case 7:
-                GameObject helicopter = Make("Helicopter", level.transform);
+                GameObject helicopter = Clip(Make("Helicopter", level.transform), ("PlayHelicopterAmbiance", 0f));
                 helicopter.AddComponent<PlayAmbiance>();
                 Add<ChopperWingsRotator>("Rotor", helicopter.transform).maxSpeed = 720f;
                 break;
@@ -70,6 +70,9 @@ public static class LevelMechanisms
             case 16:
             case 28:
                 Prison(level, gpm, prefabs);
+                break;
+            case 21:
+                Clip(Make("Police Lights", level.transform), ("PlaySirenAmbiance", 0f)).AddComponent<PlayAmbiance>();
                 break;
         }
     }

@@ -184,7 +184,7 @@ public static class MenuScenes
             Transform chapter = Button("Chapter " + (c + 1), chapters.transform, () => ls.ChapterClicked(c)).transform;
             Make("Selected", chapter, false);
             Make("Locked", chapter, false);
-            Make("Unlocked Stamp", chapter, false);
+            Clip(Make("Unlocked Stamp", chapter, false), ("PlayStampSound", 0.2f)).AddComponent<PlaySound>();
             Make("Chapter " + (c + 1) + " Levels", ls.levelsTransform, false);
             return chapter;
         });

@@ -30,7 +30,6 @@ public class ComponentTests : GameTest
         Assert.False(sm.alert.isPlaying);
 
         Level(7);
-        GameObject.Find("Helicopter").SendMessage("PlayHelicopterAmbiance", null);
         Assert.True(SoundManager.Instance.helicopterAmbiance.isPlaying);
         GameObject.Find("Helicopter").SetActive(false);
         Assert.False(SoundManager.Instance.helicopterAmbiance.isPlaying);

@@ -64,6 +64,7 @@ public class LevelSelectionTests : GameTest
         Assert.True(Active("Chapter 3/Unlocked Stamp"));
         Assert.Contains("GoogleGameCenter: unlocks achievement " + Constants.GetAchievementID(Constants.AchievementID.ClearChapter2), Output);
         Wait(1);
+        Assert.Contains("Audio Stamp plays", Output);
         Assert.False(Active("Chapter 3/Unlocked Stamp"));
         Assert.Equal(1, PlayerPrefs.GetInt(Constants.chapterUnlocked + "2"));
     }

@@ -81,6 +81,8 @@ public class MechanismTests : GameTest
         Assert.False(Find<SimpleVehicle>("Level 5/Car").isActive);
         Wait(4);
         Assert.True(Find<CharacterBehaviour>("Car/Enemy 1").isWalking);
+        Wait(45);
+        Assert.Equal(Constants.LevelFailHintTexts(Constants.LevelFailHintEnum.CRIMINAL_ESCAPED), TextOf("Level Failed/Hint"));
     }
 
     [Theory]
@@ -199,15 +201,12 @@ public class MechanismTests : GameTest
     }
 
     [Fact]
-    public void AShotOnABreakableWithAPersonHitsItsEnemyAndBreaksIt()
+    public void AShotThroughAWindowKillsTheEnemyBehindItAndBreaksIt()
     {
         Level(14);
-        Transform hitEnemy = null;
-        BreakableWithPerson.EnemyHit handler = (enemy, head, body, dir, pos) => hitEnemy = body && !head ? enemy : null;
-        BreakableWithPerson.OnEnemyHit += handler;
         Shoot("Window");
-        BreakableWithPerson.OnEnemyHit -= handler;
-        Assert.Equal(GameObject.Find("Level 15/Enemy 1").transform, hitEnemy);
+        Assert.Equal("1/4", TextOf("HUD/Kills"));
+        Assert.Equal(0f, Find<CharacterDamage>("Level 15/Enemy 1").hitPoints);
         Assert.Null(GameObject.Find("Level 15/Window"));
     }
 }

@@ -71,6 +71,22 @@ public class WeaponBehavior : MonoBehaviour
 
     bool fired;
 
+    void OnEnable()
+    {
+        BreakableWithPerson.OnEnemyHit += HitThrough;
+    }
+
+    void OnDisable()
+    {
+        BreakableWithPerson.OnEnemyHit -= HitThrough;
+    }
+
+    /// <summary>A shot that breaks an object with a person behind it hits that person as the event names.</summary>
+    void HitThrough(Transform enemy, bool isHeadShot, bool isBodyShot, Vector3 attackDir, Vector3 attackerPos)
+    {
+        HandOn(new RaycastHit { collider = enemy.GetComponent<Collider>(), point = enemy.position }, damage, attackDir, attackerPos, transform);
+    }
+
     /// <summary>Fires one bullet at what the sight rests on; a hit with no collider misses. An empty clip reloads first.</summary>
     public void Fire(RaycastHit hit)
     {

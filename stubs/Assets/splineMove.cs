@@ -75,8 +75,9 @@ namespace SWS
             }
             Vector3 target = waypoints[next].position;
             transform.LookAt(target);
-            transform.position = Vector3.MoveTowards(transform.position, target, speed * Time.deltaTime);
-            if (transform.position == target)
+            Vector3 moved = Vector3.MoveTowards(transform.position, target, speed * Time.deltaTime);
+            transform.position = moved;
+            if (moved == target)
                 next++;
         }
     }

@@ -1,5 +1,6 @@
 // Stand-in for Unity's built-in components and settings that keep state with no output (audio prints a
-// line for each play, pause and stop), and for the immediate-mode GUI, which the host reads.
+// line for each play, pause and stop; a clip sends its events), and for the immediate-mode GUI, which
+// the host reads.
 using System;
 using System.Collections.Generic;
 
@@ -41,7 +42,7 @@ namespace UnityEngine
 
         public void Pause()
         {
-            paused = playing;
+            paused = paused || playing;
             playing = false;
             Print("pauses");
         }
@@ -68,10 +69,28 @@ namespace UnityEngine
         public float speed = 1f;
     }
 
+    public class AnimationEvent
+    {
+        public string functionName;
+        public float time;
+    }
+
+    public class AnimationClip : Object
+    {
+        /// <summary>In order of time.</summary>
+        public AnimationEvent[] events = new AnimationEvent[0];
+    }
+
+    /// <summary>Plays no motion; its default clip's events reach its object once the clip has played that long.</summary>
     public class Animation : Behaviour
     {
+        /// <summary>The default clip, which plays by itself when the object is enabled.</summary>
+        public AnimationClip clip;
         readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
         string playing;
+        AnimationClip current;
+        float clipTime;
+        int nextEvent;
 
         public bool isPlaying
         {
@@ -85,13 +104,31 @@ namespace UnityEngine
 
         public bool Play()
         {
-            return Play("");
+            return Play(clip != null ? clip.name : "");
         }
 
         public bool Play(string animation)
         {
             playing = animation;
+            current = clip != null && clip.name == animation ? clip : null;
+            clipTime = 0f;
+            nextEvent = 0;
             return true;
+        }
+
+        void OnEnable()
+        {
+            if (clip != null)
+                Play();
+        }
+
+        void Update()
+        {
+            if (current == null || playing == null)
+                return;
+            clipTime += Time.deltaTime;
+            while (nextEvent < current.events.Length && current.events[nextEvent].time <= clipTime)
+                SendMessage(current.events[nextEvent++].functionName, null);
         }
 
         public void Stop()

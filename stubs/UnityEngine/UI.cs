@@ -43,7 +43,16 @@ namespace UnityEngine.Events
         protected void Invoke(object[] args)
         {
             foreach (Call c in calls.ToArray())
-                c.method.DynamicInvoke(c.hasArgument ? new[] { c.argument } : args);
+            {
+                try
+                {
+                    c.method.DynamicInvoke(c.hasArgument ? new[] { c.argument } : args);
+                }
+                catch (System.Reflection.TargetInvocationException e)
+                {
+                    Debug.LogException(e.InnerException);
+                }
+            }
         }
 
         internal UnityEventBase Clone(Func<object, object> map)
