@@ -209,6 +209,7 @@ public static class MenuScenes
         helper.unlockAllLevelsButton = ls.unlockAllButton;
         ls.recommendedGun = Make("Recommended Gun", t, false);
         Button("Open Store", ls.recommendedGun.transform, () => ls.buttonClick(1));
+        Button("Play Anyway", ls.recommendedGun.transform, ls.PlayClicked);
         ls.chapterLocked = Make("Chapter Locked", t, false);
         Button("OK", ls.chapterLocked.transform, ls.ChapterLockedOkClicked);
         ls.levelLocked = Make("Level Locked", t, false);

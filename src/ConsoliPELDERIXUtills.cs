@@ -9,7 +9,8 @@ public class ConsoliPELDERIXUtills
 
     public static void showExitAd()
     {
-        ConsoliAds.Instance.ShowInterstitial(0);
+        if (!areAdsRemoved())
+            ConsoliAds.Instance.ShowInterstitial(0);
     }
     public static void removeAds()
     {
@@ -27,11 +28,13 @@ public class ConsoliPELDERIXUtills
     }
     public static void showAd(int index)
     {
-        ConsoliAds.Instance.ShowInterstitial(index);
+        if (!areAdsRemoved())
+            ConsoliAds.Instance.ShowInterstitial(index);
     }
     public static void showBanner()
     {
-        ConsoliAds.Instance.ShowBanner();
+        if (!areAdsRemoved())
+            ConsoliAds.Instance.ShowBanner();
     }
     public static void hideBanner()
     {

@@ -226,7 +226,7 @@ public class GamePlayManager : MonoBehaviour
 	 {
 		 if (SessionManager.currentLevelNumber == PlayerPrefs.GetInt(Constants.levelsUnlocked, 0))
 		 {
-			 PlayerPrefs.SetInt(Constants.levelsUnlocked, SessionManager.currentLevelNumber + 1);
+			 PlayerPrefs.SetInt(Constants.levelsUnlocked, Mathf.Min(SessionManager.currentLevelNumber + 1, SessionManager.totalLevels - 1));
 		 }
 
 		 // Restored because the pause or end screen may have left time frozen before the next
@@ -382,6 +382,15 @@ public class GamePlayManager : MonoBehaviour
 					}
 
 					return;
+				}
+
+				if(PlayerPrefs.GetInt(Constants.firstKill, 0) == 0)
+				{
+					PELDERIXAdSdkHelper.UnlockAchievement(Constants.GetAchievementID(Constants.AchievementID.FirstKill));
+				}
+				if(s3dCharacterDamageComponent.hitHeadShot && PlayerPrefs.GetInt(Constants.firstHeadshot, 0) == 0)
+				{
+					PELDERIXAdSdkHelper.UnlockAchievement(Constants.GetAchievementID(Constants.AchievementID.FirstHeadShot));
 				}
 
 				if(_currentLevelScript.isHostageLevel)

@@ -24,9 +24,9 @@ public class LevelCompleteFail : MonoBehaviour
         HeaderFooter.Instance.TotalKills += EconomyManager._killCountArr[SessionManager.currentLevelNumber];
         // Progress advances only when the furthest unlocked level is the one completed. Replaying
         // an earlier level leaves it alone. For example, with 4 unlocked, completing level 4
-        // stores 5.
+        // stores 5. It stops at the last level.
         if (SessionManager.currentLevelNumber == PlayerPrefs.GetInt(Constants.levelsUnlocked, 0)){
-            PlayerPrefs.SetInt(Constants.levelsUnlocked, SessionManager.currentLevelNumber+1);
+            PlayerPrefs.SetInt(Constants.levelsUnlocked, Mathf.Min(SessionManager.currentLevelNumber+1, SessionManager.totalLevels - 1));
         }
 
     }

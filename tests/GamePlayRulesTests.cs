@@ -91,6 +91,18 @@ public class GamePlayRulesTests : GameTest
     }
 
     [Fact]
+    public void TheFirstHeadshotKillUnlocksTheFirstKillAndHeadshotAchievementsOnce()
+    {
+        Level(10);
+        Wait(5);
+        Shoot("Enemy 1/Head");
+        Shoot("Enemy 2/Head");
+        string[] lines = Output.Split('\n');
+        Assert.Single(lines, l => l.Contains("unlocks achievement " + Constants.GetAchievementID(Constants.AchievementID.FirstKill)));
+        Assert.Single(lines, l => l.Contains("unlocks achievement " + Constants.GetAchievementID(Constants.AchievementID.FirstHeadShot)));
+    }
+
+    [Fact]
     public void TheLastKillIsTakenOverByBulletTime()
     {
         GamePlayManager gpm = Level(0);

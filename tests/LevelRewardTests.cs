@@ -25,4 +25,17 @@ public class LevelRewardTests : GameTest
         Assert.Equal(EconomyManager._xpArr[3] + EconomyManager._xpArr[1], HeaderFooter.Instance.TotalXps);
         Assert.Equal(4, PlayerPrefs.GetInt(Constants.levelsUnlocked));
     }
+
+    [Fact]
+    public void CompletingTheLastLevelKeepsItTheFurthestAndTheLevelSelectionStillOpens()
+    {
+        PlayerPrefs.SetInt(Constants.levelsUnlocked, 29);
+        Level(29, start: false)._levelCompleteScript.showLevelComplete();
+        Assert.Equal(29, PlayerPrefs.GetInt(Constants.levelsUnlocked));
+
+        Load(Constants.SceneNameEnum.GameScene);
+        Click("Levels");
+        Click("Chapter 6");
+        Assert.True(Active("Level 30/Selected"));
+    }
 }

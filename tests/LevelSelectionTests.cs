@@ -55,6 +55,22 @@ public class LevelSelectionTests : GameTest
     }
 
     [Fact]
+    public void PlayAnywayStartsTheLevelWithTheEquippedGun()
+    {
+        PlayerPrefs.SetInt(Constants.levelsUnlocked, 29);
+        Load(Constants.SceneNameEnum.GameScene);
+        Click("Levels");
+        Click("Chapter 3");
+        Click("Level 12");
+        Click("Play");
+        Click("Play Anyway");
+        Wait(10);
+        Click("Start");
+        Assert.True(Active("World/Level 12"));
+        Assert.True(Active("Weapon Camera/Gun 1"));
+    }
+
+    [Fact]
     public void AChaptersFirstUnlockStampsItAndUnlocksItsAchievementOnce()
     {
         PlayerPrefs.SetInt(Constants.levelsUnlocked, 10);

@@ -128,6 +128,18 @@ public class ServiceTests : GameTest
     }
 
     [Fact]
+    public void SavedRemoveAdsKeepsEveryAdAway()
+    {
+        PlayerPrefs.SetInt("RemoveAds", 1);
+        Load(Constants.SceneNameEnum.GameScene);
+        Host.Execute("key Escape");
+        Level(0);
+        Click("Pause");
+        Click("Home");
+        Assert.DoesNotContain("ConsoliAds shows", Output);
+    }
+
+    [Fact]
     public void UnlockEverythingAppliesAllThree()
     {
         Load(Constants.SceneNameEnum.GameScene);
