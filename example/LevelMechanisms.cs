@@ -96,7 +96,7 @@ public static class LevelMechanisms
 
     /// <summary>
     /// The buyer (Enemy 1, the target) waits with no case; the courier walks up to him, and at his path's
-    /// end hands him the case.
+    /// end the buyer's walk starts, held while they talk, and the courier hands him the case.
     /// </summary>
     static void Briefcase(LevelScript level, GamePlayManager gpm)
     {
@@ -111,6 +111,9 @@ public static class LevelMechanisms
         splineMove courierPath = courier.GetComponent<splineMove>();
         courierPath.waypoints[1].position = buyer.transform.position - new Vector3(1f, 0f, 0f);
         courierPath.endOfPath = new UnityEngine.Events.UnityEvent();
+        splineMove buyerPath = buyer.GetComponent<splineMove>();
+        buyerPath.speed = buyer._walkSpeed;
+        courierPath.endOfPath.AddListener(buyerPath.StartMove);
         courierPath.endOfPath.AddPersistentListener<GameObject>(courierCase.BriefCaseExchangeWith, buyer.gameObject);
     }
 

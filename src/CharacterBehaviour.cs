@@ -126,6 +126,7 @@ public class CharacterBehaviour:CommonCharacterBehaviour {
                 _animationComp.Play(CharacterAnimEnum.Suitcase_idle.ToString());
                 break;
             case CharacterAnimEnum.Suitcase_walk:
+                isWalking = true;
                 _animationComp.Play(CharacterAnimEnum.Suitcase_walk.ToString());
                 break;
             case CharacterAnimEnum.Suitcase_Run:

@@ -552,7 +552,7 @@ public class GamePlayManager : MonoBehaviour
 		StartCoroutine(UnPauseGP(SoundManager.Instance.alert.clip.length));
 
 		//for hostage level
-		if(_currentLevelScript.isHostageLevel)
+		if(_currentLevelScript.isHostageLevel && isLevelEnd == false)
 		{
 			isLevelEnd = true;
 					_levelFailScript.txt_failHint.text = Constants.LevelFailHintTexts( Constants.LevelFailHintEnum.WASTED_BULLET );	

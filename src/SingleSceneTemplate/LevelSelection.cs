@@ -68,8 +68,8 @@ namespace SingleSceneTemplate
             if (previousChapterClicked != -1) {
                 chaptersScrollView.GetComponent<Animation> ().Play ();
             }
-            UnlockChapter ();
             UnlockLevels ();
+            UnlockChapter ();
         }
 
         void OnDisable()
@@ -80,9 +80,9 @@ namespace SingleSceneTemplate
         public void UnlockLevels()
         {
             int j = 0;
-            // Chapter j starts at level 5*j. Its child 1 is the overlay shown while that first
-            // level is still locked.
-            for (int i = 0; i < SessionManager.totalLevels; i += 5) {
+            // Chapter j starts at level noOfLevelsInChapter*j. Its child 1 is the overlay shown
+            // while that first level is still locked.
+            for (int i = 0; i < SessionManager.totalLevels; i += noOfLevelsInChapter) {
                 if (i <= PlayerPrefs.GetInt (Constants.levelsUnlocked, 0)) {
                     chaptersData [j].GetChild (1).gameObject.SetActive (false);
                 } else {
@@ -234,8 +234,8 @@ namespace SingleSceneTemplate
             // Increments the field and stores the result. Each rewarded video unlocks the next
             // level past lastUnlockedLevel, whichever locked level was tapped.
             PlayerPrefs.SetInt (Constants.levelsUnlocked, lastUnlockedLevel += 1);
-            UnlockChapter ();
             UnlockLevels ();
+            UnlockChapter ();
         }
 
         public void LevelClicked(int index)

@@ -95,6 +95,8 @@ namespace SingleSceneTemplate
                 _weaponInfo[currentWeaponIndex].SetActive(true);
             }
 
+            _highlightedArr[previousWeaponIndex].SetActive(false);
+            _highlightedArr[currentWeaponIndex].SetActive(true);
             populateWeaponAtIndex(currentWeaponIndex);
             checkifCurrentWeaponPurchasedAndEquiped();
             // Must come last so the next step hides the gun shown now.
@@ -106,7 +108,6 @@ namespace SingleSceneTemplate
             _weaponsArray[previousWeaponIndex].SetActive(false);
             _weaponInfo[previousWeaponIndex].SetActive(false);
 
-            // Highlight is moved here but not in nextBackWeapon.
             _highlightedArr[currentWeaponIndex].SetActive(false);
 
             currentWeaponIndex += 1;
