@@ -54,7 +54,6 @@ public class BreifcaseExchange : MonoBehaviour
 	{
 		_otherGuy = otherGuy;
 		otherGuyBehav = otherGuy.GetComponent<CharacterBehaviour>();
-		BreifcaseExchange otherGuyBreifcaseExch = otherGuy.GetComponent<BreifcaseExchange>();
 
 		StartCoroutine("replacingBriefCasesCR");
 		_characterBehav._spMove.Pause(talkingTime);
@@ -96,7 +95,6 @@ public class BreifcaseExchange : MonoBehaviour
 		yield return new WaitForSeconds(6f);
 		if(otherGuyBehav && _characterBehav && !otherGuyBehav.isDead && !_characterBehav.isDead)
 		{
-			CharacterBehaviour otherGuyCharacter = _otherGuy.GetComponent<CharacterBehaviour>();
 			_characterBehav.playAnimation(CharacterAnimEnum.bage_exchange_L);
 			StartCoroutine("replaceBriefCaseEndCR");
 		}

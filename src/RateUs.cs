@@ -6,11 +6,6 @@ using SingleSceneTemplate;
 /// </summary>
 public class RateUs : MonoBehaviour
 {
-    public RateUs()
-    {
-
-    }
-
     public void RateUsClicked()
     {
         SoundManager.PlayFX(SoundManager.FX.ButtonClick);

@@ -45,10 +45,7 @@ public class S3DCharacterDamage : MonoBehaviour
         {
             hitPoints = 0;
 
-            if (hitPoints <= 0)
-            {
-                OnDie.Invoke(gameObject);
-            }
+            OnDie.Invoke(gameObject);
 
             // The body lingers for five seconds before it is removed.
             Destroy(gameObject, 5);

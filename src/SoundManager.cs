@@ -122,8 +122,6 @@ public class SoundManager : MonoBehaviour
     /// </summary>
     public static void SetMusic(Music music, MusicState musicState)
     {
-        bool isMusic = true;
-
         AudioSource musicAS = null;
 
         switch (music)
@@ -152,20 +150,17 @@ public class SoundManager : MonoBehaviour
                 return;
             }
 
-            if (isMusic)
+            if (musicState == MusicState.Pause)
             {
-                if (musicState == MusicState.Pause)
-                {
-                    musicAS.Pause();
-                }
-                else if (musicState == MusicState.UnPause)
-                {
-                    musicAS.UnPause();
-                }
-                else if (musicState == MusicState.Stop)
-                {
-                    musicAS.Stop();
-                }
+                musicAS.Pause();
+            }
+            else if (musicState == MusicState.UnPause)
+            {
+                musicAS.UnPause();
+            }
+            else if (musicState == MusicState.Stop)
+            {
+                musicAS.Stop();
             }
         }
     }

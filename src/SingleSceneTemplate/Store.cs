@@ -41,7 +41,6 @@ namespace SingleSceneTemplate
         private int currentWeaponIndex;
         private bool isTutorial;
 
-        [HideInInspector]
         public delegate void StoreBackButtonAction();
 
         public static event StoreBackButtonAction storeBackButtonAction;
@@ -198,8 +197,7 @@ namespace SingleSceneTemplate
         /// </summary>
         void YesButtonData()
         {
-            int cost = -1;
-            cost = gunsCost[currentWeaponIndex];
+            int cost = gunsCost[currentWeaponIndex];
 
             buyCanvas.SetActive(false);
 
